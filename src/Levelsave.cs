@@ -1,0 +1,169 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Levelsave : MonoBehaviour
+{
+	private int level;
+
+	public static int LaunchCount;
+
+	public GameObject mask;
+
+	public GameObject PlayBtn;
+
+	public GameObject CloseBtn;
+
+	public GameObject yinsi;
+
+	public GameObject Agree;
+
+	public GameObject[] YinsiBtn;
+
+	private void Start()
+	{
+		if (GameDateManager.instance.isShowHomeAd)
+		{
+			// Buttons stay disabled until one of the ad callbacks enables them again.
+			Button[] buttons = Object.FindObjectsOfType<Button>();
+			foreach (Button button in buttons)
+			{
+				button.enabled = false;
+			}
+			AndroidAdapter.instance.showInterstitial(new AdapterListener().setBeforeShowAd(delegate
+			{
+				// Freezes the game while the ad is on screen.
+				Time.timeScale = 0f;
+			}).setAfterShowAd(delegate
+			{
+				Time.timeScale = 1f;
+				Button[] activeButtons = Object.FindObjectsOfType<Button>();
+				foreach (Button activeButton in activeButtons)
+				{
+					activeButton.enabled = true;
+				}
+				// Cleared only after an ad was shown, so until then every menu Start requests one.
+				GameDateManager.instance.isShowHomeAd = false;
+			}).setRewardComplete(delegate
+			{
+				Button[] activeButtons = Object.FindObjectsOfType<Button>();
+				foreach (Button activeButton in activeButtons)
+				{
+					activeButton.enabled = true;
+				}
+			})
+				.setewardDismissed(delegate
+				{
+					Button[] activeButtons = Object.FindObjectsOfType<Button>();
+					foreach (Button activeButton in activeButtons)
+					{
+						activeButton.enabled = true;
+					}
+				}));
+			Time.timeScale = 1f;
+		}
+		ShowMenu();
+	}
+
+	private void ShowMenu()
+	{
+		// LaunchCount is static, so the two-second mask appears only on the first menu visit of a
+		// process.
+		if (LaunchCount == 0)
+		{
+			mask.SetActive(true);
+			PlayBtn.SetActive(false);
+			StartCoroutine(maskmask());
+		}
+		else
+		{
+			PlayBtn.gameObject.SetActive(true);
+			mask.SetActive(false);
+		}
+	}
+
+	private IEnumerator maskmask()
+	{
+		// Counted before the wait, so leaving the menu during the mask still skips it next time.
+		LaunchCount++;
+		yield return new WaitForSeconds(2f);
+		mask.SetActive(false);
+		PlayBtn.gameObject.SetActive(true);
+	}
+
+	public void yinsiShow()
+	{
+		yinsi.SetActive(true);
+		Agree.SetActive(false);
+		CloseBtn.SetActive(true);
+		GameObject[] yinsiBtn = YinsiBtn;
+		foreach (GameObject gameObject in yinsiBtn)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	public void AgreeThis()
+	{
+		Time.timeScale = 1f;
+		// IsOnce = 1 stores the agreement in PlayerPrefs.
+		PlayerPrefs.SetInt("IsOnce", 1);
+		yinsi.SetActive(false);
+		Agree.SetActive(false);
+		GameObject[] yinsiBtn = YinsiBtn;
+		foreach (GameObject gameObject in yinsiBtn)
+		{
+			gameObject.SetActive(true);
+		}
+		ShowMenu();
+	}
+
+	public void NoAgreeThis()
+	{
+		Application.Quit();
+	}
+
+	/// <summary>
+	/// Shows the YinsiBtn objects again; yinsi and CloseBtn keep their state.
+	/// </summary>
+	public void YinsiClose()
+	{
+		GameObject[] yinsiBtn = YinsiBtn;
+		foreach (GameObject gameObject in yinsiBtn)
+		{
+			gameObject.SetActive(true);
+		}
+	}
+
+	public void MoreGame()
+	{
+		AndroidAdapter.instance.jumpLeisureSubject();
+	}
+
+	public void Play()
+	{
+		SoundManager.instance.click();
+		if (!bgmusic.IsSound)
+		{
+			bgmusic.IsSound = true;
+			level = PlayerPrefs.GetInt("level", 1);
+			// A saved level past the build scene count falls back to 1.
+			if (level > SceneManager.sceneCountInBuildSettings)
+			{
+				level = 1;
+			}
+			SceneManager.LoadScene(level);
+			bgmusic.IsSound = false;
+		}
+		else
+		{
+			level = PlayerPrefs.GetInt("level", 1);
+			if (level > SceneManager.sceneCountInBuildSettings)
+			{
+				level = 1;
+			}
+			SceneManager.LoadScene(level);
+		}
+	}
+}

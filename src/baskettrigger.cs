@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Player hoop trigger: plays the goal sound on entry and signals a jump through the static isJump
+/// on exit.
+/// </summary>
+public class baskettrigger : MonoBehaviour
+{
+    public ParticleSystem conf;
+    public ParticleSystem smoke;
+    bool isgoal = false;
+    public static bool isJump = false;
+    // Start is called before the first frame update
+    void Start()
+    {
+        isgoal = false;
+        isJump = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isgoal == true)
+        {
+            isJump = true;
+            isgoal = false;
+            // GameObject.Find only returns active objects, so a second goal after the button is
+            // hidden would dereference null.
+            GameObject.Find("Button").SetActive(false);
+        }
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.CompareTag("Ball"))
+        {
+            SoundManager.instance.Goal();
+        }
+    }
+    /// <summary>
+    /// Exit is used for scoring so the ball has passed through the rim before it counts.
+    /// </summary>
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.CompareTag("Ball"))
+        {
+            smoke.Play();
+            conf.Play();
+            isgoal = true;            
+        }
+    }
+}
