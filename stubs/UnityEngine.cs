@@ -74,6 +74,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
