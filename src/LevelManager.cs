@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills in the level picker and unlocks levels 1 through the stored "Level" value.
+/// Fills in the level picker and unlocks levels 1 through the stored "level" value.
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
     void Start()
     {
-        if (!PlayerPrefs.HasKey("Level"))
+        if (!PlayerPrefs.HasKey("level"))
         {
-            PlayerPrefs.SetInt("Level", 1);
+            PlayerPrefs.SetInt("level", 1);
         }
         LoadLevels();
     }
@@ -21,12 +21,12 @@ public class LevelManager : MonoBehaviour
 
     public void LoadLevels()
     {
-        int levelUnLocked = PlayerPrefs.GetInt("Level", 1);
+        int levelUnLocked = PlayerPrefs.GetInt("level", 1);
         for (int i = 0; i < transform.childCount; i++)
         {
             if (i + 1 > levelUnLocked)
             {
-                // Child i shows level i + 1. For example, with Level = 3, buttons 1 to 3 are
+                // Child i shows level i + 1. For example, with level = 3, buttons 1 to 3 are
                 // interactable and the rest are locked.
                 transform.GetChild(i).GetComponent<LevelItem>().Init(i + 1, false);
             }

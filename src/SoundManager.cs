@@ -43,8 +43,6 @@ public class SoundManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame, so calls to SoundOpen or SoundClose on this same source are
-        // overwritten by IsSound on the next frame.
         Sound.mute = IsSound;
     }
     public void Goal()
@@ -88,11 +86,11 @@ public class SoundManager : MonoBehaviour
     public void SoundOpen()
     {
         Debug.Log("SoundOpen");
-        Sound.mute = false;
+        IsSound = false;
     }
     public void SoundClose()
     {
         Debug.Log("SoundClose");
-        Sound.mute = true;
+        IsSound = true;
     }
 }

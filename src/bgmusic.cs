@@ -12,17 +12,16 @@ public class bgmusic : MonoBehaviour
 
 	private void Update()
 	{
-		// IsSound is reapplied every frame, overriding SoundOpen and SoundClose.
 		Sound.mute = IsSound;
 	}
 
 	public void SoundOpen()
 	{
-		Sound.mute = false;
+		IsSound = false;
 	}
 
 	public void SoundClose()
 	{
-		Sound.mute = true;
+		IsSound = true;
 	}
 }

@@ -87,6 +87,8 @@ public class winlogic : MonoBehaviour
         win2.Stop();
         num1 = 0;
         num2 = 0;
+        ename1.text = EnemyName[Random.Range(0, EnemyName.Count)];
+        ename2.text = EnemyName[Random.Range(0, EnemyName.Count)];
     }
     private void Update()
     {
@@ -104,8 +106,6 @@ public class winlogic : MonoBehaviour
             int index = SceneManager.GetActiveScene().buildIndex + 1;
             if (index >= SceneManager.sceneCountInBuildSettings)
                 index = 1;
-            // Writes the lowercase key "level", which is not the "Level" key that LevelManager
-            // reads.
             PlayerPrefs.SetInt("level", index);
             // Setting 3 keeps the sound and save to a single run, because Update only acts on the
             // value 1.
