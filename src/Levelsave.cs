@@ -149,7 +149,7 @@ public class Levelsave : MonoBehaviour
 			bgmusic.IsSound = true;
 			level = PlayerPrefs.GetInt("level", 1);
 			// A saved level past the build scene count falls back to 1.
-			if (level > SceneManager.sceneCountInBuildSettings)
+			if (level >= SceneManager.sceneCountInBuildSettings)
 			{
 				level = 1;
 			}
@@ -159,7 +159,7 @@ public class Levelsave : MonoBehaviour
 		else
 		{
 			level = PlayerPrefs.GetInt("level", 1);
-			if (level > SceneManager.sceneCountInBuildSettings)
+			if (level >= SceneManager.sceneCountInBuildSettings)
 			{
 				level = 1;
 			}
