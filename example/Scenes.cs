@@ -88,6 +88,7 @@ public static class Scenes
         Btn("NextBtn", winPanel, ui.Nextlevel);
         Btn("PassBtn", winPanel, ui.Pass);
         Btn("ClearBtn", winPanel, ui.ClearNUm);
+        Btn("HomeBtn", winPanel, ui.Home);
         var lostPanel = Obj("LostPanel", canvas.transform).transform;
         Btn("RetryBtn", lostPanel, ui.Reload);
         Btn("HomeBtn", lostPanel, ui.Home);
