@@ -271,15 +271,14 @@ namespace UnityEngine
     {
         internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public IEnumerable<string> TrueBools => bools.Where(b => b.Value).Select(b => b.Key);
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        // Nothing is drawn here.
+        public void Play() { }
+        public void Stop() { }
     }
 
     public enum ForceMode { Force, VelocityChange }
