@@ -58,9 +58,13 @@ public static class Host
         }
     }
 
+    // The first object of that name in the scene, active or not.
+    public static GameObject Find(string name) =>
+        UnityEngine.Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).FirstOrDefault(o => o.name == name);
+
     static void Show(string name)
     {
-        var g = UnityEngine.Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).FirstOrDefault(o => o.name == name);
+        var g = Find(name);
         if (g == null)
         {
             Console.WriteLine($"show: no {name}");

@@ -79,8 +79,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            var was = activeSelf;
             activeSelf = value;
-            if (value) Engine.Wake();
+            if (value && !was) Engine.Wake();
         }
 
         public void SendMessage(string method, object value) =>

@@ -2,7 +2,6 @@
 // example's typed lines. The scripts keep state in statics, so the tests run one at a time.
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -49,8 +48,7 @@ public abstract class Play
     protected string Goal(int hoop) =>
         Do("hit Player Ground", "click Button", $"enter Hoop{hoop} BALL", $"exit Hoop{hoop} BALL", $"enter Player JumpTrigger{hoop}");
 
-    protected static GameObject Find(string name) =>
-        UnityEngine.Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).First(g => g.name == name);
+    protected static GameObject Find(string name) => Host.Find(name);
 
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static bool Active(string name) => Find(name).activeInHierarchy;
