@@ -145,6 +145,7 @@ public static class Scenes
             "ename1", Label(ai), "ename2", Label(ai2), "Playername", label.GetComponent<TextMeshPro>(),
             "Playeranim", player.GetComponent<Animator>(), "ai1anim", ai.GetComponent<Animator>(), "ai2anim", ai2.GetComponent<Animator>(),
             "winpos2", place2, "winpos3", place3);
+        Obj("BrowserListening").AddComponent<BrowserListening>();
     }
 
     // A rival with its name label, ball prefab, hoop and waypoints; its tag is its name.

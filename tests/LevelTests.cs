@@ -61,6 +61,21 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void HiddenPagePausesTheRaceAndVisibleResumesItAtFullVolume()
+    {
+        AudioListener.volume = 0.5f;
+        Do("hit Ai Ground", "page hidden", "frames 200");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(AudioListener.pause);
+        Assert.Equal(Find("Ai").transform, Find("AiBall").transform.parent);
+        Do("page visible", "frames 70");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(AudioListener.pause);
+        Assert.Equal(1, AudioListener.volume);
+        Assert.Null(Find("AiBall").transform.parent);
+    }
+
+    [Fact]
     public void RivalsThrowAboutASecondAfterLandingAndOnlyTheScoringRivalJumps()
     {
         var names = Get<winlogic>("WinLine").EnemyName;

@@ -145,20 +145,6 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void HiddenPagePausesTheGameAndVisibleResumesItAtFullVolume()
-    {
-        AudioListener.volume = 0.5f;
-        Do("frames 1", "page hidden", "frames 200");
-        Assert.Equal(0, Time.timeScale);
-        Assert.True(AudioListener.pause);
-        Assert.True(Active("Mask"));
-        Do("page visible");
-        Assert.Equal(1, Time.timeScale);
-        Assert.False(AudioListener.pause);
-        Assert.Equal(1, AudioListener.volume);
-    }
-
-    [Fact]
     public void PageVisibilityIsIgnoredWhileAnAdPlays()
     {
         YYGSDK.Instance.ADisPlaying = true;
