@@ -148,7 +148,7 @@ public class Levelsave : MonoBehaviour
 		{
 			bgmusic.IsSound = true;
 			level = PlayerPrefs.GetInt("level", 1);
-			// A saved level past the build scene count falls back to 1.
+			// A saved level that is no scene of the build list (index count or more) falls back to 1.
 			if (level >= SceneManager.sceneCountInBuildSettings)
 			{
 				level = 1;
