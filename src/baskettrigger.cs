@@ -24,9 +24,12 @@ public class baskettrigger : MonoBehaviour
         {
             isJump = true;
             isgoal = false;
-            // GameObject.Find only returns active objects, so a second goal after the button is
-            // hidden would dereference null.
-            GameObject.Find("Button").SetActive(false);
+            // GameObject.Find only returns active objects, so a goal while the button is already
+            // hidden leaves it as it is.
+            if (GameObject.Find("Button"))
+            {
+                GameObject.Find("Button").SetActive(false);
+            }
         }
     }
     private void OnTriggerEnter(Collider other)

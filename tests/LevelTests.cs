@@ -33,6 +33,7 @@ public class LevelTests : Play
     {
         Assert.Contains("sound goal", Do("hit Player Ground", "click Button", "enter Hoop1 BALL", "exit Hoop1 BALL"));
         Assert.False(Active("Button"));
+        Assert.DoesNotContain("Exception", Do("exit Hoop1 BALL"));
         Do("enter Player JumpTrigger1");
         Assert.Equal("Rectanglefilled", Get<Image>("Progress1").sprite.name);
         Do("frames 140");
