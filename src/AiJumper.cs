@@ -32,6 +32,7 @@ public class AiJumper : MonoBehaviour
     bool isjumptonext1 = false;
     bool isjumptofinal = false;
     bool islevelcompleted = false;
+    Coroutine waiting;
     GameObject Btn;
 
     // Start is called before the first frame update
@@ -84,17 +85,23 @@ public class AiJumper : MonoBehaviour
         }
         if (isdoperfectjump == true)
         {
-            // Starts a 2.2 second coroutine on every frame of the jump, just as in PlayerJump.
+            // Starts a 2.2 second coroutine on the jump's first frame, just as in PlayerJump.
             if (isjumptonext1 == false)
             {
                 Jumptonext(P1.position);
-                StartCoroutine(wait());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait());
+                }
             }
             if (isjumptonext1 == true)
             {
                 print("JUmP-2");
                 Jumptonext(P2.position);
-                StartCoroutine(wait2());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait2());
+                }
             }
             if (isjumptofinal == true)
             {
@@ -188,6 +195,7 @@ public class AiJumper : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;
@@ -199,6 +207,7 @@ public class AiJumper : MonoBehaviour
     IEnumerator wait2()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;

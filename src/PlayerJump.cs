@@ -37,6 +37,7 @@ public class PlayerJump : MonoBehaviour
     bool isjumptonext1 = false;
     bool isjumptofinal = false;
     bool islevelcompleted = false;
+    Coroutine waiting;
     GameObject Btn;
     public MeshCollider HoopMesh1;
     public MeshCollider HoopMesh2;
@@ -107,13 +108,16 @@ public class PlayerJump : MonoBehaviour
         }
         if (isdoperfectjump == true)
         {
-            // Runs every frame until wait() flips isjumptonext1 after 2.2 seconds, so a new
-            // coroutine is started on each of those frames.
+            // Runs every frame until wait() flips isjumptonext1 after 2.2 seconds; the wait is
+            // started once, on the jump's first frame.
             if (isjumptonext1 == false)
             {
                 Jumptonext(FirstWaypoint.position);
                 progress1.sprite = Rectanglefilled;
-                StartCoroutine(wait());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait());
+                }
             }
             // Once wait() has set isjumptonext1, this same block also fires on the next scored
             // jump, moving towards the second waypoint.
@@ -122,7 +126,10 @@ public class PlayerJump : MonoBehaviour
                 Jumptonext(SecondWaypoint.position);
                 progress2.sprite = Rectanglefilled;
                 Camerafollow.isgotonext2 = true;
-                StartCoroutine(wait2());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait2());
+                }
             }
             if (isjumptofinal == true)
             {
@@ -264,6 +271,7 @@ public class PlayerJump : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;
@@ -276,6 +284,7 @@ public class PlayerJump : MonoBehaviour
     IEnumerator wait2()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;

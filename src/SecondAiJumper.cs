@@ -31,6 +31,7 @@ public class SecondAiJumper : MonoBehaviour
     bool isjumptonext1 = false;
     bool isjumptofinal = false;
     bool islevelcompleted = false;
+    Coroutine waiting;
     GameObject Btn;
 
     // Start is called before the first frame update
@@ -82,16 +83,22 @@ public class SecondAiJumper : MonoBehaviour
         {
             if (isjumptonext1 == false)
             {
-                // Each frame of the jump starts another wait() coroutine until the first one
+                // The jump's first frame starts the wait() coroutine; it runs until that one
                 // completes.
                 Jumptonext(P1.position);
-                StartCoroutine(wait());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait());
+                }
             }
             if (isjumptonext1 == true)
             {
                 print("JUmP-2");
                 Jumptonext(P2.position);
-                StartCoroutine(wait2());
+                if (waiting == null)
+                {
+                    waiting = StartCoroutine(wait2());
+                }
             }
             if (isjumptofinal == true)
             {
@@ -181,6 +188,7 @@ public class SecondAiJumper : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;
@@ -192,6 +200,7 @@ public class SecondAiJumper : MonoBehaviour
     IEnumerator wait2()
     {
         yield return new WaitForSeconds(2.2f);
+        waiting = null;
         isnext = false;
         isdoperfectjump = false;
         isjumptonext1 = true;

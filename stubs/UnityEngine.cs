@@ -149,8 +149,9 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Engine.Step(new Coroutine { routine = routine, owner = this });
-            return null;
+            var coroutine = new Coroutine { routine = routine, owner = this };
+            Engine.Step(coroutine);
+            return coroutine;
         }
 
         public static void print(object message) => Debug.Log(message);

@@ -39,9 +39,9 @@ public class LevelTests : Play
         Do("frames 140");
         Assert.True(Active("Button"));
         Assert.Equal(-10, Position("Player").z, 2);
-        Do("frames 140");
         Goal(2);
-        Do("frames 280");
+        Do("frames 140");
+        Assert.Equal(-20, Position("Player").z, 2);
         Assert.Equal("Rectanglefilled", Get<Image>("Progress2").sprite.name);
         Assert.Equal("Rectangle", Get<Image>("Progress3").sprite.name);
         Goal(3);
@@ -91,6 +91,10 @@ public class LevelTests : Play
         Do("enter Ai JumpTrigger1", "enter Ai-2 JumpTrigger1", "exit AiHoop AiBall", "frames 30");
         Assert.True(Position("Ai").z < -1);
         Assert.Equal(0, Position("Ai-2").z);
+        Do("exit Ai-2Hoop Ai-2Ball", "frames 110", "exit AiHoop AiBall", "enter Ai JumpTrigger2", "frames 30",
+            "exit Ai-2Hoop Ai-2Ball", "enter Ai-2 JumpTrigger2", "frames 140");
+        Assert.Equal(-20, Position("Ai").z, 2);
+        Assert.Equal(-20, Position("Ai-2").z, 2);
     }
 
     [Fact]
