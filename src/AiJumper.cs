@@ -114,7 +114,7 @@ public class AiJumper : MonoBehaviour
             // A step of 5 per frame moves the rival to P3 within a few frames rather than
             // instantly.
             transform.position = Vector3.MoveTowards(transform.position, P3.position, 5);
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
 
         }
         // Exact z equality with either losing position switches the rival to its lost animation.

@@ -182,9 +182,7 @@ public class PlayerJump : MonoBehaviour
             // A max step of 100 effectively snaps the player to the final waypoint in one frame.
             transform.position = Vector3.MoveTowards(transform.position, FinalWaypoint.position, 100);
             Player.SetBool("iswon", true);
-            // An all-zero quaternion is not a valid rotation; the resulting orientation depends on
-            // how Unity handles it.
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
             Destroy(ballchild);
             text.transform.rotation = new Quaternion(0f, -180, 0, 0);
             Btn.SetActive(false);
@@ -241,9 +239,12 @@ public class PlayerJump : MonoBehaviour
         {
             Destroy(ballchild);
             print("Playerinpos2");
-            // Runs after Destroy, which is deferred to the end of the frame, so ballchild is still
-            // accessible here.
-            ballchild.transform.parent = null;
+            // Runs after Destroy, which is deferred to the end of the frame, so a live ballchild is
+            // still accessible here; one destroyed earlier, or never spawned, equals null.
+            if (ballchild != null)
+            {
+                ballchild.transform.parent = null;
+            }
             playerBall.gameended = true;
         }
         if (collision.gameObject.tag == "Ball")

@@ -110,7 +110,7 @@ public class SecondAiJumper : MonoBehaviour
         {
             // Moves at most 5 units per frame towards P3 once the final hoop is scored.
             transform.position = Vector3.MoveTowards(transform.position, P3.position, 5);
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
         // Exact float comparison; the rival only counts as lost when its z lands exactly on either
         // position.
