@@ -147,8 +147,7 @@ public class R_UIManager : Singleton<R_UIManager>
     {
         for (int i = 0; i < Grid.transform.childCount; i++)
         {
-            // Level buttons stay disabled until the ad's after-show callback runs. If that
-            // callback never fires, they stay off.
+            // Level buttons stay disabled until one of the ad's finishing callbacks runs.
             Grid.transform.GetChild(i).gameObject.GetComponent<Button>().enabled = false;
         }
         StartEvent();
@@ -170,9 +169,16 @@ public class R_UIManager : Singleton<R_UIManager>
             level.LoadLevels();
         }).setRewardComplete(() =>
         {
+            for (int i = 0; i < Grid.transform.childCount; i++)
+            {
+                Grid.transform.GetChild(i).gameObject.GetComponent<Button>().enabled = true;
+            }
         }).setewardDismissed(() =>
         {
-
+            for (int i = 0; i < Grid.transform.childCount; i++)
+            {
+                Grid.transform.GetChild(i).gameObject.GetComponent<Button>().enabled = true;
+            }
         }));
     }
 
