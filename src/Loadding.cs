@@ -35,7 +35,7 @@ public class Loadding : MonoBehaviour
             else
             {
                 // With 2 children, the x positions are -24.45 and 24.45.
-                _childUpPos[i] = Vector3.right * (-((transform.childCount / 2 - i - 1) * _minDistance) + 0.5f * _minDistance);
+                _childUpPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _minDistance) + 0.5f * _minDistance);
             }
             _childRects[i].localPosition = _childUpPos[i];
         }
