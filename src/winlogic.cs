@@ -130,12 +130,12 @@ public class winlogic : MonoBehaviour
                 MainCamera.SetActive(false);
                 Wincamera.SetActive(true);
                 Player.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
-                Player.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Player.transform.rotation = Quaternion.identity;
                 Playeranim.SetBool("islost", true);
                 // The name labels are rotated to face the win camera.
                 Playername.transform.rotation = new Quaternion(0, -180, 0, 0);
                 Ai2Object.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
-                Ai2Object.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Ai2Object.transform.rotation = Quaternion.identity;
                 ai2anim.SetBool("islost", true);
                 ai1anim.SetBool("iswon", true);
                 ename1.transform.rotation = new Quaternion(0, -180, 0, 0);
@@ -158,7 +158,7 @@ public class winlogic : MonoBehaviour
                 if (SecondAiJumper.isai2grounded == true)
                 {
                     Ai2Object.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
-                    Ai2Object.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Ai2Object.transform.rotation = Quaternion.identity;
                     ename2.transform.rotation = new Quaternion(0, -180, 0, 0);
                     ename2.fontSize = 5.2f;
                     ai2anim.SetBool("islost", true);
@@ -166,7 +166,7 @@ public class winlogic : MonoBehaviour
                 if (AiJumper.isaiground == true)
                 {
                     Ai1.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
-                    Ai1.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Ai1.transform.rotation = Quaternion.identity;
                     ename1.transform.rotation = new Quaternion(0, -180, 0, 0);
                     ename1.fontSize = 5.2f;
                     ai1anim.SetBool("islost", true);
@@ -184,11 +184,11 @@ public class winlogic : MonoBehaviour
                 MainCamera.SetActive(false);
                 Wincamera.SetActive(true);
                 Player.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
-                Player.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Player.transform.rotation = Quaternion.identity;
                 Playername.transform.rotation = new Quaternion(0, -180, 0, 0);
                 Playeranim.SetBool("islost", true);
                 Ai1.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
-                Ai1.transform.rotation = new Quaternion(0, 0, 0, 0);
+                Ai1.transform.rotation = Quaternion.identity;
                 ename1.transform.rotation = new Quaternion(0, -180, 0, 0);
                 ename1.fontSize = 5.2f;
                 ename2.fontSize = 5.2f;
