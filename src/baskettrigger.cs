@@ -26,9 +26,10 @@ public class baskettrigger : MonoBehaviour
             isgoal = false;
             // GameObject.Find only returns active objects, so a goal while the button is already
             // hidden leaves it as it is.
-            if (GameObject.Find("Button"))
+            GameObject button = GameObject.Find("Button");
+            if (button)
             {
-                GameObject.Find("Button").SetActive(false);
+                button.SetActive(false);
             }
         }
     }
