@@ -150,7 +150,7 @@ public class AiJumper : MonoBehaviour
             // flag on throw.
             if (isaiballcloned == false)
             {
-                ballchild = Instantiate(ball, aiballposition.transform.position, aiballposition.transform.rotation) as GameObject;
+                ballchild = Instantiate(ball, aiballposition.transform.position, aiballposition.transform.rotation);
                 ballchild.transform.parent = transform;
                 isaiballcloned = true;
             }

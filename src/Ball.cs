@@ -26,7 +26,7 @@ public class Ball : MonoBehaviour
 		ball.GetComponent<Rigidbody>().isKinematic = true;
 		// Without Button at Start, NUM = 1 makes Update poll until it appears, then attach the
 		// listener once.
-		if ((bool)GameObject.Find("Button"))
+		if (GameObject.Find("Button"))
 		{
 			GameObject.Find("Button").GetComponent<Button>().onClick.AddListener(delegate
 			{
@@ -66,7 +66,7 @@ public class Ball : MonoBehaviour
 
 	private void Update()
 	{
-		if (NUM == 1 && (bool)GameObject.Find("Button"))
+		if (NUM == 1 && GameObject.Find("Button"))
 		{
 			GameObject.Find("Button").GetComponent<Button>().onClick.AddListener(delegate
 			{

@@ -216,7 +216,7 @@ public class PlayerJump : MonoBehaviour
             {
                 if (isclonedball == false)
                 {
-                    ballchild = Instantiate(ball, Playerballposition.transform.position, Playerballposition.transform.rotation) as GameObject;
+                    ballchild = Instantiate(ball, Playerballposition.transform.position, Playerballposition.transform.rotation);
                     ballchild.name = "BALL";
                     ballchild.transform.parent = transform;
                     isclonedball = true;

@@ -144,7 +144,7 @@ public class SecondAiJumper : MonoBehaviour
             // spawn a ball.
             if (isai2ballcloned == false)
             {
-                ballchild = Instantiate(ball, ai2ballposition.transform.position, ai2ballposition.transform.rotation) as GameObject;
+                ballchild = Instantiate(ball, ai2ballposition.transform.position, ai2ballposition.transform.rotation);
                 ballchild.transform.parent = transform;
                 isai2ballcloned = true;
             }
