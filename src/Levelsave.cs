@@ -26,8 +26,7 @@ public class Levelsave : MonoBehaviour
 		if (GameDateManager.instance.isShowHomeAd)
 		{
 			// Buttons stay disabled until one of the ad callbacks enables them again.
-			Button[] buttons = Object.FindObjectsOfType<Button>();
-			foreach (Button button in buttons)
+			foreach (Button button in FindObjectsOfType<Button>())
 			{
 				button.enabled = false;
 			}
@@ -38,8 +37,7 @@ public class Levelsave : MonoBehaviour
 			}).setAfterShowAd(delegate
 			{
 				Time.timeScale = 1f;
-				Button[] activeButtons = Object.FindObjectsOfType<Button>();
-				foreach (Button activeButton in activeButtons)
+				foreach (Button activeButton in FindObjectsOfType<Button>())
 				{
 					activeButton.enabled = true;
 				}
@@ -47,16 +45,14 @@ public class Levelsave : MonoBehaviour
 				GameDateManager.instance.isShowHomeAd = false;
 			}).setRewardComplete(delegate
 			{
-				Button[] activeButtons = Object.FindObjectsOfType<Button>();
-				foreach (Button activeButton in activeButtons)
+				foreach (Button activeButton in FindObjectsOfType<Button>())
 				{
 					activeButton.enabled = true;
 				}
 			})
 				.setewardDismissed(delegate
 				{
-					Button[] activeButtons = Object.FindObjectsOfType<Button>();
-					foreach (Button activeButton in activeButtons)
+					foreach (Button activeButton in FindObjectsOfType<Button>())
 					{
 						activeButton.enabled = true;
 					}
@@ -97,10 +93,9 @@ public class Levelsave : MonoBehaviour
 		yinsi.SetActive(true);
 		Agree.SetActive(false);
 		CloseBtn.SetActive(true);
-		GameObject[] yinsiBtn = YinsiBtn;
-		foreach (GameObject gameObject in yinsiBtn)
+		foreach (GameObject go in YinsiBtn)
 		{
-			gameObject.SetActive(false);
+			go.SetActive(false);
 		}
 	}
 
@@ -111,10 +106,9 @@ public class Levelsave : MonoBehaviour
 		PlayerPrefs.SetInt("IsOnce", 1);
 		yinsi.SetActive(false);
 		Agree.SetActive(false);
-		GameObject[] yinsiBtn = YinsiBtn;
-		foreach (GameObject gameObject in yinsiBtn)
+		foreach (GameObject go in YinsiBtn)
 		{
-			gameObject.SetActive(true);
+			go.SetActive(true);
 		}
 		ShowMenu();
 	}
@@ -129,10 +123,9 @@ public class Levelsave : MonoBehaviour
 	/// </summary>
 	public void YinsiClose()
 	{
-		GameObject[] yinsiBtn = YinsiBtn;
-		foreach (GameObject gameObject in yinsiBtn)
+		foreach (GameObject go in YinsiBtn)
 		{
-			gameObject.SetActive(true);
+			go.SetActive(true);
 		}
 	}
 
