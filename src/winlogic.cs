@@ -129,12 +129,12 @@ public class winlogic : MonoBehaviour
             {
                 MainCamera.SetActive(false);
                 Wincamera.SetActive(true);
-                Player.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
+                Player.transform.position = winpos2.position;
                 Player.transform.rotation = Quaternion.identity;
                 Playeranim.SetBool("islost", true);
                 // The name labels are rotated to face the win camera.
                 Playername.transform.rotation = new Quaternion(0, -180, 0, 0);
-                Ai2Object.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
+                Ai2Object.transform.position = winpos3.position;
                 Ai2Object.transform.rotation = Quaternion.identity;
                 ai2anim.SetBool("islost", true);
                 ai1anim.SetBool("iswon", true);
@@ -157,7 +157,7 @@ public class winlogic : MonoBehaviour
                 num1++;
                 if (SecondAiJumper.isai2grounded == true)
                 {
-                    Ai2Object.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
+                    Ai2Object.transform.position = winpos3.position;
                     Ai2Object.transform.rotation = Quaternion.identity;
                     ename2.transform.rotation = new Quaternion(0, -180, 0, 0);
                     ename2.fontSize = 5.2f;
@@ -165,7 +165,7 @@ public class winlogic : MonoBehaviour
                 }
                 if (AiJumper.isaiground == true)
                 {
-                    Ai1.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
+                    Ai1.transform.position = winpos2.position;
                     Ai1.transform.rotation = Quaternion.identity;
                     ename1.transform.rotation = new Quaternion(0, -180, 0, 0);
                     ename1.fontSize = 5.2f;
@@ -183,11 +183,11 @@ public class winlogic : MonoBehaviour
             {
                 MainCamera.SetActive(false);
                 Wincamera.SetActive(true);
-                Player.transform.position = new Vector3(winpos2.position.x, winpos2.position.y, winpos2.position.z);
+                Player.transform.position = winpos2.position;
                 Player.transform.rotation = Quaternion.identity;
                 Playername.transform.rotation = new Quaternion(0, -180, 0, 0);
                 Playeranim.SetBool("islost", true);
-                Ai1.transform.position = new Vector3(winpos3.position.x, winpos3.position.y, winpos3.position.z);
+                Ai1.transform.position = winpos3.position;
                 Ai1.transform.rotation = Quaternion.identity;
                 ename1.transform.rotation = new Quaternion(0, -180, 0, 0);
                 ename1.fontSize = 5.2f;
