@@ -51,17 +51,17 @@ public class Ball : MonoBehaviour
 		if (ball.transform.position.y > 3.5f)
 		{
 			ball.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 3.5f, -3f) * ballthrowingForce);
-			Object.Destroy(base.gameObject, 5f);
+			Destroy(gameObject, 5f);
 			ball.transform.parent = null;
 		}
 		else
 		{
 			ball.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 3.5f, -3.5f) * ballthrowingForce);
 		}
-		Object.Destroy(base.gameObject, 5f);
+		Destroy(gameObject, 5f);
 		ball.transform.parent = null;
 		// Removing the component stops the polling in Update; the GameObject goes after 5 seconds.
-		Object.Destroy(this);
+		Destroy(this);
 	}
 
 	private void Update()

@@ -19,7 +19,7 @@ public class Camerafollow : MonoBehaviour
 	private void Start()
 	{
 		// Start runs once, so the camera moves at most 10 × deltaTime toward starttarget.
-		base.transform.position = Vector3.MoveTowards(base.transform.position, starttarget.transform.position, 10f * Time.deltaTime);
+		transform.position = Vector3.MoveTowards(transform.position, starttarget.transform.position, 10f * Time.deltaTime);
 		isgotonext = false;
 		isgotonext2 = false;
 	}
@@ -28,12 +28,12 @@ public class Camerafollow : MonoBehaviour
 	{
 		if (isgotonext)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Target1.transform.position, 5f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Target1.transform.position, 5f * Time.deltaTime);
 		}
 		// When both flags are set, both moves apply in one frame, Target2 last.
 		if (isgotonext2)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, Target2.transform.position, 9f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, Target2.transform.position, 9f * Time.deltaTime);
 		}
 	}
 }
