@@ -21,17 +21,17 @@ public class CanvasUi : MonoBehaviour
 	public void Nextlevel()
 	{
 		SoundManager.instance.click();
-		// IsSound, and with it bgmusic's mute, is true only around the load call and is restored
+		// IsMuted, and with it bgmusic's mute, is true only around the load call and is restored
 		// right after.
-		if (!bgmusic.IsSound)
+		if (!bgmusic.IsMuted)
 		{
-			bgmusic.IsSound = true;
+			bgmusic.IsMuted = true;
 			// With nothing saved, play starts at scene 1.
 			int savedLevel = PlayerPrefs.GetInt("level", 1);
 			print(savedLevel);
 			SceneManager.LoadScene(savedLevel);
 			print("next");
-			bgmusic.IsSound = false;
+			bgmusic.IsMuted = false;
 		}
 		else
 		{
@@ -45,9 +45,9 @@ public class CanvasUi : MonoBehaviour
 	public void Pass()
 	{
 		SoundManager.instance.click();
-		if (!bgmusic.IsSound)
+		if (!bgmusic.IsMuted)
 		{
-			bgmusic.IsSound = true;
+			bgmusic.IsMuted = true;
 			Scene activeScene = SceneManager.GetActiveScene();
 			int nextLevel = activeScene.buildIndex + 1;
 			// Scene 0 is never a level; with 5 build scenes, finishing scene 4 saves 1.
@@ -60,7 +60,7 @@ public class CanvasUi : MonoBehaviour
 			print(savedLevel);
 			SceneManager.LoadScene(savedLevel);
 			print("next");
-			bgmusic.IsSound = false;
+			bgmusic.IsMuted = false;
 		}
 		else
 		{
@@ -81,11 +81,11 @@ public class CanvasUi : MonoBehaviour
 	public void Reload()
 	{
 		SoundManager.instance.click();
-		if (!bgmusic.IsSound)
+		if (!bgmusic.IsMuted)
 		{
-			bgmusic.IsSound = true;
+			bgmusic.IsMuted = true;
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-			bgmusic.IsSound = false;
+			bgmusic.IsMuted = false;
 		}
 		else
 		{
@@ -96,11 +96,11 @@ public class CanvasUi : MonoBehaviour
 	public void Home()
 	{
 		SoundManager.instance.click();
-		if (!bgmusic.IsSound)
+		if (!bgmusic.IsMuted)
 		{
-			bgmusic.IsSound = true;
+			bgmusic.IsMuted = true;
 			SceneManager.LoadScene("StartScreen");
-			bgmusic.IsSound = false;
+			bgmusic.IsMuted = false;
 		}
 		else
 		{

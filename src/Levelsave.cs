@@ -137,9 +137,9 @@ public class Levelsave : MonoBehaviour
 	public void Play()
 	{
 		SoundManager.instance.click();
-		if (!bgmusic.IsSound)
+		if (!bgmusic.IsMuted)
 		{
-			bgmusic.IsSound = true;
+			bgmusic.IsMuted = true;
 			level = PlayerPrefs.GetInt("level", 1);
 			// A saved level that is no scene of the build list (index count or more) falls back to 1.
 			if (level >= SceneManager.sceneCountInBuildSettings)
@@ -147,7 +147,7 @@ public class Levelsave : MonoBehaviour
 				level = 1;
 			}
 			SceneManager.LoadScene(level);
-			bgmusic.IsSound = false;
+			bgmusic.IsMuted = false;
 		}
 		else
 		{

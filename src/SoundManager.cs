@@ -9,7 +9,7 @@ using TMPro;
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-    public static bool IsSound;
+    public static bool IsMuted;
     public AudioSource Sound;
 
     public static SoundManager instance;
@@ -43,7 +43,7 @@ public class SoundManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Sound.mute = IsSound;
+        Sound.mute = IsMuted;
     }
     public void Goal()
     {
@@ -86,11 +86,11 @@ public class SoundManager : MonoBehaviour
     public void SoundOpen()
     {
         Debug.Log("SoundOpen");
-        IsSound = false;
+        IsMuted = false;
     }
     public void SoundClose()
     {
         Debug.Log("SoundClose");
-        IsSound = true;
+        IsMuted = true;
     }
 }

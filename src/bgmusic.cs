@@ -4,7 +4,7 @@ public class bgmusic : MonoBehaviour
 {
 	public AudioSource Sound;
 
-	public static bool IsSound;
+	public static bool IsMuted;
 
 	private void Start()
 	{
@@ -12,16 +12,16 @@ public class bgmusic : MonoBehaviour
 
 	private void Update()
 	{
-		Sound.mute = IsSound;
+		Sound.mute = IsMuted;
 	}
 
 	public void SoundOpen()
 	{
-		IsSound = false;
+		IsMuted = false;
 	}
 
 	public void SoundClose()
 	{
-		IsSound = true;
+		IsMuted = true;
 	}
 }

@@ -10,16 +10,16 @@ public class levelcontroller : MonoBehaviour
     {
         SoundManager.instance.click();
 
-        // IsSound is set around the load and restored, and both branches load the same scene.
-        if (bgmusic.IsSound == false)
+        // IsMuted is set around the load and restored, and both branches load the same scene.
+        if (bgmusic.IsMuted == false)
         {
-            bgmusic.IsSound = true;
+            bgmusic.IsMuted = true;
             // The saved level is a build index, defaulting to 1 when nothing is saved.
             int level = PlayerPrefs.GetInt("level", 1);
             print(level);
             SceneManager.LoadScene(level);
             print("next");
-            bgmusic.IsSound = false;
+            bgmusic.IsMuted = false;
         }
         else
         {
@@ -33,9 +33,9 @@ public class levelcontroller : MonoBehaviour
     {
         SoundManager.instance.click();
 
-        if (bgmusic.IsSound == false)
+        if (bgmusic.IsMuted == false)
         {
-            bgmusic.IsSound = true;
+            bgmusic.IsMuted = true;
             int nextsceneindex;
             Scene currentscene;
             {
@@ -54,7 +54,7 @@ public class levelcontroller : MonoBehaviour
                 SceneManager.LoadScene(level);
 
                 print("next");
-                bgmusic.IsSound = false;
+                bgmusic.IsMuted = false;
             }
         }
         else
@@ -79,12 +79,12 @@ public class levelcontroller : MonoBehaviour
     {
         SoundManager.instance.click();
 
-        if (bgmusic.IsSound == false)
+        if (bgmusic.IsMuted == false)
         {
-            bgmusic.IsSound = true;
+            bgmusic.IsMuted = true;
             // Reloads by name, which picks the first scene in build settings with that name.
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            bgmusic.IsSound = false;
+            bgmusic.IsMuted = false;
         }
         else
         {
@@ -95,13 +95,13 @@ public class levelcontroller : MonoBehaviour
     {
         SoundManager.instance.click();
 
-        if (bgmusic.IsSound == false)
+        if (bgmusic.IsMuted == false)
         {
-            bgmusic.IsSound = true;
+            bgmusic.IsMuted = true;
             // Loads the menu by name, so the scene must be named StartScreen and included in the
             // build.
             SceneManager.LoadScene("StartScreen");
-            bgmusic.IsSound = false;
+            bgmusic.IsMuted = false;
         }
         else
         {

@@ -21,8 +21,8 @@ public abstract class Play
         Levelsave.LaunchCount = 0;
         R_UIManager.maskShownCount = 0;
         GameDateManager.instance.isShowHomeAd = false;
-        bgmusic.IsSound = false;
-        SoundManager.IsSound = false;
+        bgmusic.IsMuted = false;
+        SoundManager.IsMuted = false;
         YYGSDK.Instance = new YYGSDK();
         AndroidAdapter.instance = new AndroidAdapter();
         Engine.Run(Scenes.BuildList);
