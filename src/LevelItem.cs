@@ -11,12 +11,12 @@ public class LevelItem : MonoBehaviour
     private int _levelID;
     private Text _thisText;
     private Button _thisBtn;
-    private GameObject StratParent;
+    private GameObject StarParent;
 
     private void Awake()
     {
         // Child 0 must be the number Text and child 1 the parent of the star images.
-        StratParent = transform.GetChild(1).gameObject;
+        StarParent = transform.GetChild(1).gameObject;
         _thisText = transform.GetChild(0).GetComponent<Text>();
         _thisBtn = GetComponent<Button>();
         _thisBtn.onClick.AddListener(ThisBtnClick);
@@ -37,7 +37,7 @@ public class LevelItem : MonoBehaviour
         // more than the star children, or GetChild will throw.
         for (int i = 0; i < PlayerPrefs.GetInt(_levelID.ToString()); i++)
         {
-            StratParent.transform.GetChild(i).gameObject.GetComponent<Image>().color = Color.yellow;
+            StarParent.transform.GetChild(i).gameObject.GetComponent<Image>().color = Color.yellow;
         }
     }
     private void ThisBtnClick()

@@ -70,7 +70,7 @@ public class Levelsave : MonoBehaviour
 		{
 			mask.SetActive(true);
 			PlayBtn.SetActive(false);
-			StartCoroutine(maskmask());
+			StartCoroutine(HideMaskAfterDelay());
 		}
 		else
 		{
@@ -79,7 +79,7 @@ public class Levelsave : MonoBehaviour
 		}
 	}
 
-	private IEnumerator maskmask()
+	private IEnumerator HideMaskAfterDelay()
 	{
 		// Counted before the wait, so leaving the menu during the mask still skips it next time.
 		LaunchCount++;

@@ -43,7 +43,7 @@ public class PlayerJump : MonoBehaviour
     public MeshCollider HoopMesh2;
     public MeshCollider HoopMesh3;
     public bool allowRetry;
-    int Num1=0;
+    int convexFrames=0;
     void Awake()
     {
         GameObject canvas = GameObject.Find("MainCanvas");
@@ -158,8 +158,8 @@ public class PlayerJump : MonoBehaviour
         {
             if (HoopMesh1.convex == true)
             {
-                Num1++;
-                if (Num1 > 60)
+                convexFrames++;
+                if (convexFrames > 60)
                 {
                     if (HoopMesh1.enabled == true)
                     {
@@ -173,7 +173,7 @@ public class PlayerJump : MonoBehaviour
                     {
                         HoopMesh3.convex = false;
                     }
-                    Num1 = 0;
+                    convexFrames = 0;
                 }
             }
         }
@@ -196,9 +196,9 @@ public class PlayerJump : MonoBehaviour
     /// </summary>
     void Jumptonext(Vector3 p)
     {
-        float D1 = Mathf.Abs(p.z - transform.position.z);
-        Vector3 a = new Vector3(p.x, 9 + D1, p.z);
-        transform.position = Vector3.MoveTowards(transform.position, a, movementSpeed * Time.deltaTime);
+        float distance = Mathf.Abs(p.z - transform.position.z);
+        Vector3 peak = new Vector3(p.x, 9 + distance, p.z);
+        transform.position = Vector3.MoveTowards(transform.position, peak, movementSpeed * Time.deltaTime);
         // Spins 320 degrees per second around the player root for the flip animation.
         transform.RotateAround(playermain.transform.position, Vector3.left, 160 * Time.deltaTime * 2);
         Camerafollow.isgotonext = true;

@@ -73,7 +73,7 @@ public class R_UIManager : Singleton<R_UIManager>
         {
             mask.SetActive(true);
             PlayBtn.SetActive(false);
-            StartCoroutine(maskmask());
+            StartCoroutine(HideMaskAfterDelay());
         }
         else
         {
@@ -82,7 +82,7 @@ public class R_UIManager : Singleton<R_UIManager>
         }
     }
 
-    IEnumerator maskmask()
+    IEnumerator HideMaskAfterDelay()
     {
         // The count goes up before the wait, so a reload during those two seconds will not show
         // the mask again.

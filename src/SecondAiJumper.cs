@@ -126,9 +126,9 @@ public class SecondAiJumper : MonoBehaviour
 
     void Jumptonext(Vector3 p)
     {
-        float D1 = Mathf.Abs(p.z - transform.position.z);
-        Vector3 a = new Vector3(p.x, 9 + D1, p.z);
-        transform.position = Vector3.MoveTowards(transform.position, a, movementSpeed * Time.deltaTime);
+        float distance = Mathf.Abs(p.z - transform.position.z);
+        Vector3 peak = new Vector3(p.x, 9 + distance, p.z);
+        transform.position = Vector3.MoveTowards(transform.position, peak, movementSpeed * Time.deltaTime);
         transform.RotateAround(playermain.transform.position, Vector3.left, 160 * Time.deltaTime * 2);
         Player.SetBool("isjumptonext", true);
     }

@@ -39,11 +39,11 @@ public class winlogic : MonoBehaviour
     public Transform winpos3;
 
     /// <summary>
-    /// num1 counts player wins and num2 counts losses; 0 means undecided, 1 means the sound and
+    /// winState tracks a player win and lossState a loss; 0 means undecided, 1 means the sound and
     /// save are still pending, and 3 means done.
     /// </summary>
-    int num1;
-    int num2;
+    int winState;
+    int lossState;
     int a;
 
     private void Awake()
@@ -85,8 +85,8 @@ public class winlogic : MonoBehaviour
         Wincamera.SetActive(false);
         win1.Stop();
         win2.Stop();
-        num1 = 0;
-        num2 = 0;
+        winState = 0;
+        lossState = 0;
         ename1.text = EnemyName[Random.Range(0, EnemyName.Count)];
         ename2.text = EnemyName[Random.Range(0, EnemyName.Count)];
     }
@@ -94,11 +94,11 @@ public class winlogic : MonoBehaviour
     {
         // If both flags are set in the same frame, the win takes priority and the loss sound is
         // skipped.
-        if (num1 == 1 && num2 == 1)
+        if (winState == 1 && lossState == 1)
         {
-            num2 = 3;
+            lossState = 3;
         }
-        if (num1 == 1)
+        if (winState == 1)
         {
             SoundManager.instance.PlayWon();
             // Unlocks the next build index and wraps to 1 once past the last scene. For example,
@@ -109,19 +109,19 @@ public class winlogic : MonoBehaviour
             PlayerPrefs.SetInt("level", index);
             // Setting 3 keeps the sound and save to a single run, because Update only acts on the
             // value 1.
-            num1 = 3;
+            winState = 3;
         }
-        if (num2 == 1)
+        if (lossState == 1)
         {
             SoundManager.instance.Lost();
-            num2 = 3;
+            lossState = 3;
         }
     }
 
     private void OnCollisionEnter(Collision collision)
     {
         // Only the first arrival counts; later collisions are ignored once either flag has left 0.
-        if (num1 < 1 && num2 < 1)
+        if (winState < 1 && lossState < 1)
         {
             // Ai wins: the player goes to winpos2 and Ai-2 to winpos3, and both play the losing
             // animation.
@@ -146,7 +146,7 @@ public class winlogic : MonoBehaviour
                 win2.Play();
                 ingamepanel.SetActive(false);
                 lostpanel.SetActive(true);
-                num2++;
+                lossState++;
             }
             if (collision.gameObject.CompareTag("Player"))
             {
@@ -154,7 +154,7 @@ public class winlogic : MonoBehaviour
                 Wincamera.SetActive(true);
                 // Player wins: an opponent is moved to a podium spot only if its jumper reports it
                 // is grounded.
-                num1++;
+                winState++;
                 if (SecondAiJumper.isai2grounded == true)
                 {
                     Ai2Object.transform.position = winpos3.position;
@@ -199,7 +199,7 @@ public class winlogic : MonoBehaviour
                 win2.Play();
                 ingamepanel.SetActive(false);
                 lostpanel.SetActive(true);
-                num2++;
+                lossState++;
             }
         }
     }
