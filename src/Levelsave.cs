@@ -141,7 +141,7 @@ public class Levelsave : MonoBehaviour
 		{
 			bgmusic.IsMuted = true;
 			level = PlayerPrefs.GetInt("level", 1);
-			// A saved level that is no scene of the build list (index count or more) falls back to 1.
+			// A saved level at or past the build scene count is not in the build list and falls back to 1.
 			if (level >= SceneManager.sceneCountInBuildSettings)
 			{
 				level = 1;

@@ -83,7 +83,7 @@ public class SecondAiJumper : MonoBehaviour
         {
             if (isjumptonext1 == false)
             {
-                // The jump's first frame starts the wait() coroutine; it runs until that one
+                // The jump's first frame starts the wait() coroutine; the jump runs until it
                 // completes.
                 Jumptonext(P1.position);
                 if (waiting == null)
